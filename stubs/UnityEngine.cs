@@ -240,7 +240,7 @@ namespace UnityEngine
 		internal static double time;
 		public static string keyDown, keyUp;
 
-		internal static IEnumerable<GameObject> Live { get { return scene.Where(g => !g.destroyed); } }
+		public static IEnumerable<GameObject> Live { get { return scene.Where(g => !g.destroyed); } }
 
 		public static void Clear()
 		{
