@@ -76,6 +76,7 @@ public class ClickListeners : MonoBehaviour
 		StaticVariables.timeFloat = timeLimit;
 
 		GameObject.Find ("lvno").GetComponent<TextMesh>().text = StaticVariables.currentLevel + "";
+		ObjectiveObj.GetComponent<DialogButton>().TouchUp_Click_Event += ObjectiveClickListener;
 	}
 	/// <summary>
 	/// Kill levels win on kill count, not score. The score win check in Update skips these five
@@ -89,18 +90,29 @@ public class ClickListeners : MonoBehaviour
 		}else if(StaticVariables.currentLevel == 2){
 			targetScore = 50000000;
 			timeLimit = 120;
+			StaticVariables.targets = 5;
 		}else if(StaticVariables.currentLevel == 5){
 			targetScore = 50000000;
 			timeLimit = 85;
+			StaticVariables.hen = 2;
+			StaticVariables.sheep = 3;
+			StaticVariables.targets = 5;
 		}else if(StaticVariables.currentLevel == 10){
 			targetScore = 50000000;
 			timeLimit = 170;
+			StaticVariables.rabbit = 2;
+			StaticVariables.horse = 3;
+			StaticVariables.targets = 5;
 		}else if(StaticVariables.currentLevel == 15){
 			targetScore = 50000000;
 			timeLimit = 204;
+			StaticVariables.rabbit = 4;
+			StaticVariables.hen = 3;
+			StaticVariables.targets = 7;
 		}else if(StaticVariables.currentLevel == 20){
 			targetScore = 50000000;
 			timeLimit = 170;
+			StaticVariables.targets = 8;
 		}
 		// The coroutine reads targetScore and timeLimit when it resumes, so they must be set
 		// before then.
@@ -128,7 +140,7 @@ public class ClickListeners : MonoBehaviour
 		}
 		LevelCompleteSound = GameObject.Find("LevelCompleteSound");
 		LevelFailSound = GameObject.Find("LevelFailSound");
-		// Controls, jump and pause start hidden. Nothing in this class shows them again.
+		// Controls, jump and pause start hidden. Tapping the goal away shows them.
 		Controls.SetActive (false);
 		JumpButton.SetActive(false);
 		pauseButton.SetActive (false);
@@ -200,6 +212,17 @@ public class ClickListeners : MonoBehaviour
 	IEnumerator stopjump(){
 		yield return new WaitForSeconds(animation["Jump"].length);
 		JumpAnimStop();
+	}
+
+	/// <summary>
+	/// Tapping the goal away starts play: the countdown runs once ObjectiveObj is hidden.
+	/// </summary>
+	public void ObjectiveClickListener(GameObject Sender)
+	{
+		ObjectiveObj.SetActive(false);
+		Controls.SetActive (true);
+		JumpButton.SetActive(true);
+		pauseButton.SetActive (true);
 	}
 
 	public void pauseButtonClickListener(GameObject Sender)
