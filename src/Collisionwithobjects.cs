@@ -11,7 +11,7 @@ public class Collisionwithobjects : MonoBehaviour {
 	public GameObject textdisplay;
     private AudioSource hitSound;
     public AudioClip hitClip;
-	static GameObject objtoremove;
+	GameObject objtoremove;
 	GameObject particle;
 	// Use this for initialization
 	void Start () {

@@ -165,13 +165,13 @@ public class LevelTests
 		Assert.Equal(50, StaticVariables.score);
 		Assert.True(Active("Explosion(Clone)"));
 		Assert.True(GameObject.Find("Car").GetComponent<AudioSource>().isPlaying);
-		Assert.Contains("no object tagged Car", Run("collide Car", "wait 0.9"));
+		Assert.Contains("no object tagged Car", Run("collide Car", "collide FuelTank", "wait 0.9"));
 		Assert.True(Active("Car"));
 		Run("wait 0.2", "collide Rabbit", "collide Rabbit");
-		Assert.False(Active("Car"));
-		Assert.Equal(70, StaticVariables.score);
+		Assert.False(Active("Car") || Active("FuelTank"));
+		Assert.Equal(120, StaticVariables.score);
 		Run("release pauseButton", "collide Rabbit");
-		Assert.Equal(70, StaticVariables.score);
+		Assert.Equal(120, StaticVariables.score);
 	}
 
 	[Fact]
