@@ -104,10 +104,9 @@ public class Collisionwithobjects : MonoBehaviour {
 				}
 				
 				textdisplay.SetActive(true);
-				// Stopping first restarts the 1.5-second popup window on each hit instead of
-				// letting an older timer clear it early.
+				// The popup timer runs on the wolf, as this object is destroyed below.
 				StopAllCoroutines();
-				StartCoroutine(resetText());
+				GameObject.Find("WolfLP-update").GetComponent<ClickListeners>().StartCoroutine(resetText());
 				particle = (GameObject)Instantiate(Resources.Load("particles/BloodSplat/Blood"),transform.position,transform.rotation);
 				Destroy(this.gameObject);
 				// Returns so the general Player block below does not score this hit a second time.
@@ -129,7 +128,7 @@ public class Collisionwithobjects : MonoBehaviour {
 			GameObject.Find("Score").GetComponent<TextMesh>().text = StaticVariables.score +"";
 			textdisplay.SetActive(true);
 			StopAllCoroutines();
-			StartCoroutine(resetText());
+			GameObject.Find("WolfLP-update").GetComponent<ClickListeners>().StartCoroutine(resetText());
 			particle = (GameObject)Instantiate(Resources.Load("particles/BloodSplat/Blood"),transform.position,transform.rotation);
 			Destroy(this.gameObject);
 		}
@@ -157,7 +156,7 @@ public class Collisionwithobjects : MonoBehaviour {
 			GameObject.Find("Score").GetComponent<TextMesh>().text = StaticVariables.score +"";
 			textdisplay.SetActive (true);
 			StopAllCoroutines ();
-			StartCoroutine (resetText ());
+			GameObject.Find("WolfLP-update").GetComponent<ClickListeners>().StartCoroutine (resetText ());
 			// Untagging after scoring makes the block below skip this contact. It also stops a
 			// second contact before destruction from matching the explosive tags again.
 			gameObject.collider.tag = "Untagged";
