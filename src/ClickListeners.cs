@@ -371,7 +371,7 @@ public class ClickListeners : MonoBehaviour
 						JumButtonClickListener (JumpButton);
 				}
 				if (Input.GetKeyUp ("space")) {
-						StaticVariables.isBullJumping = false;
+						JumButtonUpClickListener (JumpButton);
 				}
 		}
 
