@@ -304,9 +304,8 @@ public class ClickListeners : MonoBehaviour
 					path.transform.position = new Vector3(hen.transform.position.x,path.transform.position.y,hen.transform.position.z);
 					hen.GetComponent<hoMove>().enabled = true;
 						hen.animation.Blend("walk");
-					// Grows by 0.1 every frame while in range, for example about +6 per second at
-					// 60 fps. Nothing here resets it.
-					hen.animation["walk"].speed  += 0.1f;
+					// A fleeing hen walks a tenth faster.
+					hen.animation["walk"].speed  = 1.1f;
 				}
 			}
 		}
