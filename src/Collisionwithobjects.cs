@@ -177,7 +177,8 @@ public class Collisionwithobjects : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Clears the popup text 1.5 seconds after the latest hit.
+	/// Clears the popup text 1.5 seconds after the hit that started it. A removed object's timer
+	/// runs on the wolf, so no later hit stops it.
 	/// </summary>
 	IEnumerator resetText()
 	{ 
