@@ -126,8 +126,8 @@ public class ClickListeners : MonoBehaviour
 		GameWinOBJ.SetActive(false);
 
 		//button click event
-		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumButtonClickListener;
-		JumpButton.GetComponent<DialogButton>().TouchUp_Click_Event += JumButtonUpClickListener;
+		JumpButton.GetComponent<DialogButton>().TouchDown_Click_Event += JumpButtonClickListener;
+		JumpButton.GetComponent<DialogButton>().TouchUp_Click_Event += JumpButtonUpClickListener;
 
 		pauseButton.GetComponent<DialogButton>().TouchDown_Click_Event += pauseButtonClickListener;
 		pauseButton.GetComponent<DialogButton>().TouchUp_Click_Event += pauseButtonUpClickListener;
@@ -182,7 +182,7 @@ public class ClickListeners : MonoBehaviour
 	/// Only one jump at a time, and only while moving and not paused. isJumpButton tracks the held
 	/// state even when no jump starts.
 	/// </summary>
-	public void JumButtonClickListener(GameObject Sender)
+	public void JumpButtonClickListener(GameObject Sender)
 	{
 		if(!StaticVariables.isBullJumping && StaticVariables.isHorseMoving && !StaticVariables.game_Pause){
        isHorseAnimatingJumporRearUp = true;
@@ -198,7 +198,7 @@ public class ClickListeners : MonoBehaviour
 	/// <summary>
 	/// The wolf sound plays on release, not on press.
 	/// </summary>
-	public void JumButtonUpClickListener(GameObject Sender)
+	public void JumpButtonUpClickListener(GameObject Sender)
 	{
 		if (StaticVariables.iseffects) {
 			GameObject.Find("WolfSound").GetComponent<AudioSource>().Play();
@@ -367,10 +367,10 @@ public class ClickListeners : MonoBehaviour
 		}
 				// The space key is a keyboard equivalent of the jump button.
 				if (Input.GetKeyDown ("space")) {
-						JumButtonClickListener (JumpButton);
+						JumpButtonClickListener (JumpButton);
 				}
 				if (Input.GetKeyUp ("space")) {
-						JumButtonUpClickListener (JumpButton);
+						JumpButtonUpClickListener (JumpButton);
 				}
 		}
 
