@@ -250,7 +250,7 @@ public class ClickListeners : MonoBehaviour
 	void Update(){
 		// While the goal is up, the clock shows the full limit rather than the countdown.
 		if (ObjectiveObj.activeInHierarchy) {
-			GameObject.Find ("Time").GetComponent<TextMesh> ().text = ToHoursMinutesSeconds (timeLimit);
+			GameObject.Find ("Time").GetComponent<TextMesh> ().text = ToClockText (timeLimit);
 			print ("dandi");
 		}
 		// Each frame the z rotation is forced to 0 so animals stay upright.
@@ -336,9 +336,8 @@ public class ClickListeners : MonoBehaviour
 								if (StaticVariables.timeFloat > 0f && !ObjectiveObj.activeInHierarchy) {
 								StaticVariables.timeFloat -= Time.deltaTime;
 								}
-								string theTimer = ToHoursMinutesSeconds (StaticVariables.timeFloat);
 				if(!ObjectiveObj.activeInHierarchy) {
-				GameObject.Find ("Time").GetComponent<TextMesh> ().text = theTimer;
+				GameObject.Find ("Time").GetComponent<TextMesh> ().text = ToClockText (StaticVariables.timeFloat);
 				}
 						}
 			
@@ -375,20 +374,14 @@ public class ClickListeners : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Despite the name, returns minutes:seconds, and minutes do not wrap at 60. For example,
-		/// 125.7 gives "02:05" and 3725 gives "62:05". A slightly negative time such as -0.01
-		/// truncates to "00:00".
+		/// Returns minutes:seconds, and minutes do not wrap at 60. For example, 125.7 gives "02:05"
+		/// and 3725 gives "62:05". A slightly negative time such as -0.01 truncates to "00:00".
 		/// </summary>
-		string ToHoursMinutesSeconds(float seconds){	
+		string ToClockText(float seconds){	
 		
-				float num =seconds % 60;
-				float num2 = num * 1000;
-				num2 %= 100;
-				int num3 = (int)(seconds / 60);
-				int num4 = num3 / 60;
-				string text = " ";
-				text = ":";
-				return  ToDualDigit (num3) + text + ToDualDigit ((int)num);
+				float secondsOfMinute =seconds % 60;
+				int minutes = (int)(seconds / 60);
+				return  ToDualDigit (minutes) + ":" + ToDualDigit ((int)secondsOfMinute);
 		}
 
 		/// <summary>
@@ -396,14 +389,9 @@ public class ClickListeners : MonoBehaviour
 		/// </summary>
 		string ToMinutesSeconds(float seconds){	
 			
-			float num =seconds % 60;
-			float num2 = num * 1000;
-			num2 %= 100;
-			int num3 = (int)(seconds / 60);
-			int num4 = num3 / 60;
-			string text = " ";
-			text = ":";
-			return  ToDualDigit (num3) + " Min and " + ToDualDigit ((int)num) + " Sec";
+			float secondsOfMinute =seconds % 60;
+			int minutes = (int)(seconds / 60);
+			return  ToDualDigit (minutes) + " Min and " + ToDualDigit ((int)secondsOfMinute) + " Sec";
 		}
 
 		/// <summary>
