@@ -432,7 +432,7 @@ public class ClickListeners : MonoBehaviour
 		JumpButton.SetActive(false);
 		pauseButton.SetActive(false);
 		ConsoliGSSUtills.showAd(2);
-		//Unlocl Levels
+		//Unlock Levels
 		int levelsUnlocked = PlayerPrefs.GetInt("LevelsUnlocked");
 			// Advances only when finishing the next level after the unlocked count. For example,
 			// with LevelsUnlocked 3, finishing level 4 stores 4, while replaying level 2 changes
